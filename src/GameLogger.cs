@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameLogger
+{
+	public static void AddMessage (string message)
+	{
+		Debug.Log (message);
+	}
+}
