@@ -38,7 +38,7 @@ public static class Scene
 		// A turret's sphere holds its tower's, so a shot at the tower hits the turret while it stands.
 		GameObject turret = Solid ("ObstacleTurret", null, "ObstacleTurret", 1.5f, typeof(Renderer), typeof(ObstacleControl));
 		GameObject block = Solid ("ObstacleBlock", null, "ObstacleBlock", 2f, typeof(Renderer), typeof(ObstacleControl));
-		GameObject playerTank = Solid ("PlayerTank", null, "Player", 2f, typeof(FlightScript), typeof(PlayerMove));
+		GameObject playerTank = Solid ("PlayerTank", null, "Player", 2f, typeof(PlayerMove), typeof(FlightScript));
 		playerTank.GetComponent<PlayerMove> ().shell = shell;
 		Make ("PlayerCam", playerTank.transform, typeof(Camera));
 		GameObject explosion = Make ("ExplosionParticles", null, typeof(ParticleRenderer));

@@ -23,6 +23,7 @@ namespace Vectrosity
 		static Color defaultColor = Color.white;
 		static Material defaultMaterial;
 		internal static Camera camera;
+		static GameObject holder;
 
 		public string name;
 		public Vector2[] points2;
@@ -38,11 +39,12 @@ namespace Vectrosity
 			this.name = name;
 			this.color = color;
 			material = defaultMaterial;
+			// Line objects sit under one object that comes after the scene's own, so that finding a scene
+			// object by name does not find a line of the same name.
+			if (!holder)
+				holder = new GameObject ("VectorObjects");
 			vectorObject = new GameObject (name, typeof(Renderer));
-			// Line objects sit under the vector camera, as Vectrosity keeps them.
-			GameObject vectorCam = GameObject.Find ("VectorCam");
-			if (vectorCam != null)
-				vectorObject.transform.parent = vectorCam.transform;
+			vectorObject.transform.parent = holder.transform;
 			lines.Add (this);
 		}
 

@@ -7,18 +7,6 @@ using Xunit;
 
 public class DogfightTests : Play
 {
-	Transform TieLevel { get { return Find ("TieLevel").transform; } }
-
-	int FightersFlying ()
-	{
-		return TieLevel.Cast<Transform> ().Count (t => t.tag == "TieFighter" && t.gameObject.activeSelf);
-	}
-
-	GameObject ShellAt (Vector3 position)
-	{
-		return (GameObject)UnityEngine.Object.Instantiate (Manager.playerTransform.GetComponent<PlayerMove> ().shell, position, Quaternion.identity);
-	}
-
 	[Fact]
 	public void TitleGlidesBlinksAndOnlyATapInsideTheWindowOpensTheMenu ()
 	{

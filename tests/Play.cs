@@ -17,6 +17,8 @@ public abstract class Play : IDisposable
 	protected Play (string prefsFile = null, bool editor = false)
 	{
 		game = new Session (prefsFile, editor);
+		// The same game every run.
+		UnityEngine.Random.seed = 7;
 	}
 
 	protected string Run (params string[] commands)
@@ -39,6 +41,29 @@ public abstract class Play : IDisposable
 	}
 
 	protected static GameObject Find (string name) { return GameObject.Find (name); }
+
+	protected static LevelSetup Levels { get { return Find ("_Manager").GetComponent<LevelSetup> (); } }
+
+	protected static Transform TieLevel { get { return Levels.tieLevel.transform; } }
+
+	protected static int FightersFlying ()
+	{
+		return TieLevel.Cast<Transform> ().Count (t => t.tag == "TieFighter" && t.gameObject.activeSelf);
+	}
+
+	/// <summary>A fireball from the shell prefab; placed at the player, it hits on the next frame.</summary>
+	protected static GameObject ShellAt (Vector3 position)
+	{
+		return (GameObject)UnityEngine.Object.Instantiate (Manager.playerTransform.GetComponent<PlayerMove> ().shell, position, Quaternion.identity);
+	}
+
+	/// <summary>The last shield goes and the game is over, with its menu 2 s later.</summary>
+	protected void LoseLastShield ()
+	{
+		Manager.lives = 0;
+		ShellAt (Manager.playerTransform.position);
+		Run ("wait 2.2");
+	}
 
 	protected static bool Logged (string text) { return UnityHost.log.Any (line => line.Contains (text)); }
 
