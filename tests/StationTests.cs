@@ -11,6 +11,11 @@ public class StationTests : Play
 		return Levels.towerLevel.transform.Cast<Transform> ().Where (t => t.tag == tag && t.gameObject.activeSelf).ToArray ();
 	}
 
+	static Trench[] Sections ()
+	{
+		return Levels.trenchLevel.transform.Cast<Transform> ().Select (t => t.GetComponent<Trench> ()).Where (t => t != null).ToArray ();
+	}
+
 	/// <summary>Wave 1 with no fighters, on to the trench, and down the trench until the port is 90 ahead.</summary>
 	void FlyToThePort ()
 	{
@@ -103,10 +108,21 @@ public class StationTests : Play
 	}
 
 	[Fact]
+	public void FlyingIntoATrenchBlockCostsAShield ()
+	{
+		StartGame ();
+		Run ("key right", "wait 2.1");
+		Transform block = Sections ().SelectMany (t => t.blocks).First (b => b.gameObject.activeInHierarchy);
+		Manager.playerTransform.position = block.position - new Vector3 (0, 0, 1);
+		Run ("wait 0.1");
+		Assert.Equal (5, Manager.lives);
+	}
+
+	[Fact]
 	public void TrenchSectionsFollowTheTableByWaveAndPositionAndLevelSetupsMasks ()
 	{
 		GameObject trenchLevel = Levels.trenchLevel;
-		Trench[] sections = trenchLevel.transform.Cast<Transform> ().Select (t => t.GetComponent<Trench> ()).Where (t => t != null).ToArray ();
+		Trench[] sections = Sections ();
 		foreach (int wave in new[] { 1, 2, 8 }) {
 			LevelSetup.currentWave = wave;
 			var seen = new HashSet<string> ();

@@ -292,8 +292,6 @@ namespace UnityEngine
 
 	public sealed class LocalUser
 	{
-		public bool authenticated { get { return Social.signedIn; } }
-
 		public void Authenticate (Action<bool> callback)
 		{
 			Social.signedIn = true;

@@ -117,8 +117,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer> (); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
 
-		public void SendMessage (string methodName) { SendMessage (methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage (string methodName, object value) { SendMessage (methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage (string methodName, SendMessageOptions options) { SendMessage (methodName, null, options); }
 
 		// Every script on an active object with a method of that name gets it, enabled or not.
@@ -157,11 +155,6 @@ namespace UnityEngine
 		public Collider collider { get { return gameObject.collider; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-
-		public void SendMessage (string methodName, object value, SendMessageOptions options)
-		{
-			gameObject.SendMessage (methodName, value, options);
-		}
 	}
 
 	public class Behaviour : Component

@@ -33,7 +33,6 @@ namespace UnityEngine
 		static bool loading;
 		internal static int frame;
 		internal static double time;
-		static Vector2 lastTouch;
 
 		// Every line the game and the stand-ins log; echo also prints them as they happen.
 		public static readonly List<string> log = new List<string> ();
@@ -144,9 +143,7 @@ namespace UnityEngine
 		/// <summary>One finger on the screen for the next frame.</summary>
 		public static void Touch (Vector2 position, TouchPhase phase)
 		{
-			Vector2 delta = phase == TouchPhase.Began ? Vector2.zero : position - lastTouch;
-			lastTouch = position;
-			Input.touchList = new[] { new Touch { position = position, deltaPosition = delta, phase = phase } };
+			Input.touchList = new[] { new Touch { position = position, phase = phase } };
 		}
 
 		/// <summary>The mouse pressed on an object, as Unity reports it with OnMouseDown.</summary>
