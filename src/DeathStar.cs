@@ -4,12 +4,11 @@ using Vectrosity;
 public class DeathStar : MonoBehaviour
 {
 	public bool ExhaustPortDestroyed;
-	private VectorLine line;
 
 	// Made in Awake: LoadTrenchLevel shows and hides the station in the same frame.
 	void Awake ()
 	{
-		line = VectorLine.MakeLine ("DeathStar", LineData.use.deathStarPoints, Manager.use.normalColor);
+		VectorLine line = VectorLine.MakeLine ("DeathStar", LineData.use.deathStarPoints, Manager.use.normalColor);
 		VectorManager.ObjectSetup (gameObject, line, Visibility.Dynamic, Brightness.Fog);
 	}
 }

@@ -4,14 +4,13 @@ using Vectrosity;
 public class ObstacleControl : MonoBehaviour
 {
 	public int shapeNumber;
-	private VectorLine line;
 
 	// Manager sets shapeNumber right after Instantiate, after Awake, so the shape is made here.
 	void Start ()
 	{
 		// Raised by its half height so that it stands on the ground.
 		transform.position += Vector3.up * LineData.use.shapeSizeY [shapeNumber];
-		line = VectorLine.MakeLine (tag, LineData.use.shapePoints [shapeNumber], Manager.use.normalColor);
+		VectorLine line = VectorLine.MakeLine (tag, LineData.use.shapePoints [shapeNumber], Manager.use.normalColor);
 		VectorManager.ObjectSetup (gameObject, line, Visibility.Dynamic, Brightness.Fog);
 		line.vectorObject.transform.parent = GameObject.Find ("VectorLines").transform;
 	}
