@@ -5,7 +5,7 @@ using UnityEngine;
 using Vectrosity;
 using Xunit;
 
-public class DogfightTests : Play
+public class GameTests : Play
 {
 	[Fact]
 	public void TitleGlidesBlinksAndOnlyATapInsideTheWindowOpensTheMenu ()
