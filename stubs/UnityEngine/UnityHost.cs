@@ -431,9 +431,7 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray ()) {
 				if (co.done || co.steppedFrame == frame)
 					continue;
-				bool ready = co.waitingFor is WaitForSeconds ? time >= co.resumeAt - epsilon
-					: co.waitingFor is Coroutine ? ((Coroutine)co.waitingFor).done : true;
-				if (ready)
+				if (!(co.waitingFor is WaitForSeconds) || time >= co.resumeAt - epsilon)
 					Step (co);
 			}
 			coroutines.RemoveAll (co => co.done);
