@@ -43,7 +43,7 @@ public class Session
 			return "";
 		case "key":
 			if (!UnityHost.PressKey (words [1]))
-				return "no key " + words [1] + " (escape, left, right, up, down)\n";
+				return "no key " + words [1] + " (escape, left, right, up)\n";
 			Frames (1);
 			return "";
 		case "drag":

@@ -8,11 +8,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape, LeftArrow, RightArrow, UpArrow, DownArrow }
+	public enum KeyCode { None, Escape, LeftArrow, RightArrow, UpArrow }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, Android, IPhonePlayer }
+	public enum RuntimePlatform { OSXEditor, WindowsEditor, Android }
 
 	public struct Touch
 	{
@@ -50,7 +50,6 @@ namespace UnityEngine
 			case "left": return KeyCode.LeftArrow;
 			case "right": return KeyCode.RightArrow;
 			case "up": return KeyCode.UpArrow;
-			case "down": return KeyCode.DownArrow;
 			default: return KeyCode.None;
 			}
 		}

@@ -80,12 +80,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>Takes an object made during the load out of the scene: a prefab, seen only in its clones.</summary>
-		public static T Prefab<T> (T original) where T : Object
+		public static void Prefab (GameObject go)
 		{
-			GameObject go = original as GameObject ?? ((Component)(Object)original).gameObject;
 			roots.Remove (go);
 			SetInScene (go, false);
-			return original;
 		}
 
 		/// <summary>Ends the load: Awake and OnEnable for every active object, in scene order.</summary>
