@@ -79,6 +79,15 @@ public class Session
 		screen.AppendLine ("buttons: " + string.Join (", ", active.Where (go => go.GetComponent<Button> () != null).Select (go => go.name)));
 		foreach (string line in VectorLine.ScreenText ())
 			screen.AppendLine (line);
+		// Fireballs have no line: each is placed as the player's camera sees it.
+		GameObject player = GameObject.Find ("Player");
+		Camera view = player == null ? null : player.GetComponentInChildren<Camera> ();
+		foreach (GameObject go in active)
+			if (view != null && go.name == "Shell(Clone)") {
+				Vector3 p = view.WorldToScreenPoint (go.transform.position);
+				if (p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height)
+					screen.AppendLine (string.Format ("shell at ({0:F0}, {1:F0})", p.x, p.y));
+			}
 		foreach (GameObject go in active)
 			if (go.GetComponent<TextMesh> () != null && go.GetComponent<TextMesh> ().text != "")
 				screen.AppendLine ("text " + go.name + " \"" + go.GetComponent<TextMesh> ().text + "\"");
