@@ -176,9 +176,9 @@ public class LevelSetup : MonoBehaviour
 		
 		exhaustPort.collider.enabled = true;
 		deathStar.transform.position = new Vector3(0f, 3.8f, 75f);
-		// The flag is set here and the Death Star is hidden again right after, since only the
+		// The flag is cleared here and the Death Star is hidden again right after, since only the
 		// trench is shown for this stage.
-		deathStar.GetComponent<DeathStar>().ExhaustPortDestroyed = true;
+		deathStar.GetComponent<DeathStar>().ExhaustPortDestroyed = false;
 		
 		trenchLevel.SetActive(true);
 		deathStar.SetActive(false);
@@ -544,8 +544,8 @@ public class LevelSetup : MonoBehaviour
 			string deathStarDestroyed = "BATTLE STATION DESTROYED\n\n";
 			string remainingEnergy = "BONUS FOR REMAINING ENERGY\n      5,000 X " + Manager.lives;
 			
-			// The bonus shield is added only to the displayed lives; Manager.lives itself is left
-			// unchanged here.
+			// The bonus shield is shown here and added to Manager.lives once the remaining energy
+			// has been scored.
 			UI.use.SetLives(Manager.lives + bonusShield);
 			
 			string shieldAtFullStrength = string.Empty;
@@ -566,6 +566,8 @@ public class LevelSetup : MonoBehaviour
 			// Score is 25000 plus 5000 per life plus any force bonus; for example 4 lives and no
 			// force bonus give 45000.
 			UI.use.AddToScore(25000 + 5000 * Manager.lives + forceBonus, new Vector2 (-1000,-1000));
+			Manager.lives += bonusShield;
+			UI.use.SetShieldLines(Manager.lives);
 			
 			yield return new WaitForSeconds(5f);
 		}

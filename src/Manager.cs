@@ -299,6 +299,7 @@ public class Manager : MonoBehaviour
 		// applies and the volume set above dominates.
 		newSource.minDistance = 990;
 		newSource.maxDistance = 1000;
+		newSource.Play ();
 		// The source object lives exactly as long as the clip, then is removed.
 		Destroy (newSource.gameObject, clip.length);
 	}

@@ -31,6 +31,7 @@ public static class VectorLineExtensions
 			vectorLine.SetColor( c );
 			yield return null;
 		}
+		vectorLine.SetColor( endColor );
 	}
 	
 }

@@ -104,6 +104,7 @@ public class StationTests : Play
 		Assert.DoesNotContain ("Force", screen);
 		Assert.Contains ("1 ADDED TO DEFLECTOR SHIELD", screen);
 		Assert.Contains ("line Shields \"SHIELDS 7\"", screen);
+		Assert.Equal (7, Manager.lives);
 		Assert.Equal (25000 + 5000 * 6, UI.use.highscore);
 	}
 
