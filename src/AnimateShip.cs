@@ -11,11 +11,11 @@ public class AnimateShip : MonoBehaviour
 		
 		// Maps the cursor to -1..1 across the screen, then to ±0.04; the clamp holds that range
 		// when the cursor leaves the window.
-		cursorXPos = (float) cursorPos.x / Screen.width;
+		cursorXPos = cursorPos.x / Screen.width;
 		cursorXPos = (cursorXPos - 0.5f) * 2f;
 		cursorXPos = cursorXPos * 4f/100;
 		
-		cursorYPos = (float) cursorPos.y / Screen.height;
+		cursorYPos = cursorPos.y / Screen.height;
 		cursorYPos = (cursorYPos - 0.5f) * 2f;
 		cursorYPos = cursorYPos * 2f/100f;
 
