@@ -12,60 +12,60 @@ public class ShellControl : MonoBehaviour
     {
         // A zero torpedoTarget means no target is set, so a torpedo aimed exactly at the world
         // origin behaves as a plain shell.
-        if (this.torpedoTarget != Vector3.zero)
+        if (torpedoTarget != Vector3.zero)
         {
-            base.transform.LookAt(this.torpedoTarget);
+            transform.LookAt(torpedoTarget);
         }
         else if (Manager.playerTransform)
         {
             // Re-aims only while still ahead of the player in z, so a shell that has passed never
             // turns back.
-            if (base.transform.position.z > Manager.playerTransform.position.z)
+            if (transform.position.z > Manager.playerTransform.position.z)
             {
-                base.transform.LookAt(Manager.playerTransform);
+                transform.LookAt(Manager.playerTransform);
             }
         }
     }
 
     private void Update()
     {
-        if (this.torpedoTarget != Vector3.zero)
+        if (torpedoTarget != Vector3.zero)
         {
-            if (base.transform.position.y < -1f && base.name == "torpedo1")
+            if (transform.position.y < -1f && name == "torpedo1")
             {
                 if (OnExhaustPortDestroyed != null) OnExhaustPortDestroyed();
-                this.DestroySelf();
+                DestroySelf();
             }
 
-            if (base.transform.position.y < -1f && base.name == "torpedo2")
+            if (transform.position.y < -1f && name == "torpedo2")
             {
-                this.DestroySelf();
+                DestroySelf();
             }
-            else if (base.transform.position.z < this.torpedoTarget.z)
+            else if (transform.position.z < torpedoTarget.z)
             {
-                base.transform.position += base.transform.forward * this.shellForce * Time.deltaTime;
+                transform.position += transform.forward * shellForce * Time.deltaTime;
             }
-            else if (base.transform.position.z > this.torpedoTarget.z)
+            else if (transform.position.z > torpedoTarget.z)
             {
-                base.transform.position += -base.transform.up * this.shellForce * Time.deltaTime;
+                transform.position += -transform.up * shellForce * Time.deltaTime;
             }
         }
         else
         {
             if (Manager.playerTransform != null)
             {
-                if (base.transform.position.z < Manager.playerTransform.position.z)
+                if (transform.position.z < Manager.playerTransform.position.z)
                 {
-                    this.DestroySelf();
+                    DestroySelf();
                 }
             }
 
-            this.CheckForTarget();
+            CheckForTarget();
 
-            base.transform.position += base.transform.forward * shellForce * Time.deltaTime;
+            transform.position += transform.forward * shellForce * Time.deltaTime;
             // Spins 120 degrees per second about its own forward axis, which leaves its heading
             // unchanged.
-            base.transform.Rotate(-1f * Vector3.forward, 120f * Time.deltaTime);
+            transform.Rotate(-1f * Vector3.forward, 120f * Time.deltaTime);
         }
     }
 
@@ -102,7 +102,7 @@ public class ShellControl : MonoBehaviour
         switch (enterObject)
         {
             case "Player":
-                Manager.use.MakeParticleExplosion(this.transform, enterObject, Color.red);
+                Manager.use.MakeParticleExplosion(transform, enterObject, Color.red);
                 Manager.use.PlayerHit();
                 DestroySelf();
                 break;
@@ -113,7 +113,7 @@ public class ShellControl : MonoBehaviour
 
     public void DestroySelf()
     {
-        Destroy(this.gameObject);
+        Destroy(gameObject);
     }
 
     IEnumerator WaitSeconds(float time)
