@@ -46,16 +46,14 @@ public class Trench : MonoBehaviour
 
     private bool IsBitSet(int b, int pos)
     {
-        bool isBitSet = (b & (1 << pos)) != 0;
-        return isBitSet;
+        return (b & (1 << pos)) != 0;
     }
 
     //Gets the trench type based on the level
     private int getTrenchType()
     {
-        int randomTrench;
         float[] probabilities = new float[4];
-        if(this.transform.position.z <= 60 || this.transform.position.z >= 740)
+        if(transform.position.z <= 60 || transform.position.z >= 740)
         {
             probabilities[(int)TrenchType.EMPTY] = 0.5f;
             probabilities[(int)TrenchType.VENT] = 0.5f;
@@ -119,13 +117,12 @@ public class Trench : MonoBehaviour
             probabilities[(int)TrenchType.BLOCK] = 0.45f;
         }
         //Randomly choose from the list of probabilities
-        randomTrench = Probabilities.GetRandomFromList(probabilities);
-        return randomTrench;
+        return Probabilities.GetRandomFromList(probabilities);
     }
 
 	void InitTrench()
 	{
-		int randomTrench = this.getTrenchType();
+		int randomTrench = getTrenchType();
 		ToggleChildren(vents,0);
 		ToggleChildren(turrets,0);
 		ToggleChildren(blocks,0);
