@@ -403,7 +403,7 @@ public class LevelSetup : MonoBehaviour
     }
 	
 	
-	void OnExhausePortDestroyed(){		
+	void OnExhaustPortDestroyed(){		
 		audio.PlayOneShot(yahooGreatShot);
 		
 		trenchLevel.SetActive(false);
@@ -533,7 +533,7 @@ public class LevelSetup : MonoBehaviour
 		Manager.playerTransform.position = Vector3.zero;
 		yield return new WaitForSeconds(4f);
 		deathStar.SetActive(false);
-		// OnExhausePortDestroyed sets AmbientSpeed to -50 before starting this coroutine; the
+		// OnExhaustPortDestroyed sets AmbientSpeed to -50 before starting this coroutine; the
 		// tower intro leaves it positive, so it skips this block.
 		if(flightScript.AmbientSpeed < 0){
 			flightScript.AmbientSpeed = 0f;
@@ -586,7 +586,7 @@ public class LevelSetup : MonoBehaviour
 	/// </summary>
 	void OnEnable(){
 		PlayerMove.OnTowerDestroyed += OnTowerDestroyed;
-		ShellControl.OnExhaustPortDestroyed += OnExhausePortDestroyed;
+		ShellControl.OnExhaustPortDestroyed += OnExhaustPortDestroyed;
 		PlayerMove.OnExhaustPortMissed += OnMissedExhaustPort;
 		Manager.OnPlayerHit += OnPlayerHit;
 		
@@ -598,7 +598,7 @@ public class LevelSetup : MonoBehaviour
 	
 	void OnDisable(){
         PlayerMove.OnTowerDestroyed -= OnTowerDestroyed;
-		ShellControl.OnExhaustPortDestroyed -= OnExhausePortDestroyed;
+		ShellControl.OnExhaustPortDestroyed -= OnExhaustPortDestroyed;
 		PlayerMove.OnExhaustPortMissed -= OnMissedExhaustPort;
 		Manager.OnPlayerHit -= OnPlayerHit;
 		

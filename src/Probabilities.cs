@@ -1,21 +1,21 @@
 using UnityEngine;
 
 public class Probabilities {
-	public static int GetRandomFromList(float[] probabilites ){
+	public static int GetRandomFromList(float[] probabilities ){
 		float total = 0;
 		
-		foreach (float item in probabilites) {
+		foreach (float item in probabilities) {
 			total+=item;
 		}
 		float randomPoint = Random.value * total;
 		
-		for(int i = 0;i< probabilites.Length;i++){
-			if(randomPoint < probabilites[i]){
+		for(int i = 0;i< probabilities.Length;i++){
+			if(randomPoint < probabilities[i]){
 				return i;
 			}else{
-				randomPoint-=probabilites[i];
+				randomPoint-=probabilities[i];
 			}
 		}
-		return probabilites.Length -1;
+		return probabilities.Length -1;
 	}
 }
