@@ -20,7 +20,7 @@ public class AIController : MonoBehaviour
 	private GameObject vectorLines;
 	private SplineInterpolator splineInt;
 	private bool stunned = false;
-	private Renderer rendererr;
+	private Renderer enemyRenderer;
 	
 	private void Start()
 	{
@@ -43,7 +43,7 @@ public class AIController : MonoBehaviour
 		shells = GameObject.Find("Shells");
 		splineInt = GetComponent<SplineInterpolator>();
 		AdjustDifficulty();
-		rendererr = GetComponent<Renderer>();
+		enemyRenderer = GetComponent<Renderer>();
     }
 	
 	private void AdjustDifficulty()
@@ -72,7 +72,7 @@ public class AIController : MonoBehaviour
     {
         // These checks run every raycastFrequency seconds, so the real gap between shots can
         // exceed shellReloadTime by up to that interval.
-        if (Manager.playerTransform && timer > shellReloadTime && rendererr.isVisible)
+        if (Manager.playerTransform && timer > shellReloadTime && enemyRenderer.isVisible)
         {
             Vector3 ray = (transform.position - Manager.playerTransform.position).normalized;
             Vector3 target = Manager.playerTransform.forward;
