@@ -159,7 +159,7 @@ public class LevelSetup : MonoBehaviour
 		flightScript.EnableDots(false);
 		
 		Manager.playerTransform.gameObject.SetActive(true);
-		Manager.playerTransform.position = Vector3.zero + new Vector3(0, 0, 0);
+		Manager.playerTransform.position = Vector3.zero;
 		Manager.playerTransform.rotation = Quaternion.identity;
 		
 		posXMIN = -4;
@@ -435,7 +435,7 @@ public class LevelSetup : MonoBehaviour
 		DestroyShells();
 		// Invoked with no null check, so it throws if nothing has subscribed to OnLevelLoad.
 		OnLevelLoad();
-		Manager.playerTransform.position = Vector3.zero + new Vector3(0, 0, 0);
+		Manager.playerTransform.position = Vector3.zero;
 	}
 
 	

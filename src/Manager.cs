@@ -214,14 +214,14 @@ public class Manager : MonoBehaviour
 			obstacles.Add (tower);
 			// Each tower gets a turret at the same spot, parented to the tower so it moves and is
 			// destroyed with it.
-			var turret = Instantiate (obstacleTurret, pos+new Vector3(0,0,0), rot) as GameObject;
+			var turret = Instantiate (obstacleTurret, pos, rot) as GameObject;
 			turret.transform.parent = tower.transform;
 			turret.GetComponent<ObstacleControl>().shapeNumber = 1;
 			obstacles.Add (turret);
 		}
 		for (int i=0; i<redblockPositions.Count; i++) {
 			Vector3 pos = redblockPositions[i].position;
-			Quaternion rot = Quaternion.Euler(new Vector3 (0, 0, 0));
+			Quaternion rot = Quaternion.identity;
 			var block = Instantiate(obstacleBlock, pos, rot) as GameObject;
 			block.transform.parent = obstacleGameObjects.transform;
 			block.GetComponent<ObstacleControl>().shapeNumber = 2;
